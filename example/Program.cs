@@ -1,5 +1,4 @@
-// Does the engine's part: it makes the scene objects that hitScript looks up, then bowls one ball for
-// each argument "startX:endX" or "startX:endX:Collider" (screen pixels; PitchTrigger by default).
+// The engine's part: the scene objects, then a ball for each argument "startX:endX[:Collider]".
 using UnityEngine;
 
 public class Program
@@ -8,7 +7,9 @@ public class Program
     {
         Engine.scene.Clear();
         new GameObject("Croud Sound").AddComponent<AudioSource>();
-        new GameObject("batsman (batting");
+        GameObject batsman = new GameObject("batsman (batting");
+        batsman.AddComponent<Animator>();
+        batsman.AddComponent<batsmanScript>();
         Collision bounce = new Collision { gameObject = new GameObject("Pitch") };
         foreach (string arg in args)
         {
@@ -16,7 +17,7 @@ public class Program
             Collider trigger = new GameObject(swipe.Length > 2 ? swipe[2] : "PitchTrigger").AddComponent<Collider>();
             GameObject ball = Ball();
             ball.SendMessage("OnCollisionEnter", bounce);
-            // Pressed at startX in the first frame, at endX from the tenth; in the trigger for a second.
+            // Pressed at startX, at endX from the tenth frame; in the trigger for a second.
             for (int frame = 1; Engine.scene.Contains(ball); frame++)
             {
                 Input.leftPressed = frame == 1;

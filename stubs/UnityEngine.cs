@@ -169,6 +169,11 @@ public class AudioSource : Component
     public void PlayOneShot(AudioClip clip) => Say("plays " + clip.name);
 }
 
+public class Animator : Component
+{
+    public void Play(string stateName) => Say("plays " + stateName);
+}
+
 public class Shader : Object
 {
     public static Shader Find(string name) => new Shader { name = name };

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The script's state is static: the tests stay in one class, which runs them one at a time.
+// hitScript's state is static: one class runs the tests one at a time.
 public class hitScriptTests
 {
     float start = Time.time;
@@ -21,10 +21,12 @@ public class hitScriptTests
     float After(string line) => float.Parse(Regex.Match(output.ToString(), line + " at (.+)").Groups[1].Value) - start;
 
     [Theory]
-    [InlineData("600:450", "150")]
-    public void SwipeGivesStartMinusEnd(string ball, string direction)
+    [InlineData("600:450", "150", "sweep")]
+    [InlineData("100:400", "-300", "rev_Sweep")]
+    [InlineData("200:100", "100", "helicopter_Short")]
+    public void SwipeGivesStartMinusEndAndTheShot(string ball, string direction, string shot)
     {
-        Assert.Matches("Start Found\n(.*\n)*End Foundd:" + direction + "\n", Bowl(ball));
+        Assert.Matches($"Start Found\n(.*\n)*End Foundd:{direction}\n(.*\n)*batsman \\(batting plays {shot} ", Bowl(ball));
     }
 
     [Fact]
