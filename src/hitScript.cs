@@ -187,6 +187,7 @@ public class hitScript : MonoBehaviour
         lr.SetWidth(0.1f, 0.1f);
         lr.SetPosition(0, new Vector3(0,0,0));
         lr.SetPosition(1, new Vector3(1, 0, 10));
+        Destroy(myLine, duration);
      
     }
     void Update()

@@ -26,7 +26,7 @@ public struct Vector3
 
 public struct Color
 {
-    public float r, g, b, a;
+    public float r, a;
 
     public static Color red => new Color { r = 1, a = 1 };
 }
@@ -54,11 +54,16 @@ public static class Input
 public class Object
 {
     public string name;
+    internal float? dies;
 
-    public static void Destroy(Object obj)
+    public static void Destroy(Object obj, float t = 0)
     {
-        Engine.scene.Remove(obj as GameObject);
-        Debug.Log($"{obj.name} destroyed at {Time.time:F2}");
+        obj.dies = Time.time + t;
+        if (t == 0)
+        {
+            Engine.scene.Remove(obj as GameObject);
+            Debug.Log($"{obj.name} destroyed at {Time.time:F2}");
+        }
     }
 }
 
@@ -161,7 +166,6 @@ public class AudioClip : Object
 {
 }
 
-// No sound device: a sound is a line of output.
 public class AudioSource : Component
 {
     public void Play() => Say("plays its sound");
@@ -217,6 +221,7 @@ public static class Engine
     public static void Frame()
     {
         Time.frameCount++;
+        scene.RemoveAll(g => g.dies <= Time.time);
         foreach (var due in pending.Where(p => p.at <= Time.time).ToList())
         {
             pending.Remove(due);

@@ -71,9 +71,9 @@ public class hitScriptTests
     public void EachUpdateDrawsALineAndMessagesAreLogged()
     {
         int frame = Time.frameCount;
-        string log = Bowl("600:450");
+        string log = Bowl("600:450", "600:450");
         var lines = Engine.scene.Select(g => g.GetComponent<LineRenderer>()).Where(l => l != null).ToList();
-        Assert.Equal(Time.frameCount - frame - 1, lines.Count);
+        Assert.Equal((Time.frameCount - frame) / 2 - 1, lines.Count);
         Assert.All(lines, l => Assert.Equal("Particles/Alpha Blended Premultiply", l.material.shader.name));
         Assert.Matches(":::::Pitch\n(.*\n)*ref_ballBoolean: True\n(.*\n)*ref_ballBoolean: False\n", log);
     }
