@@ -150,7 +150,7 @@ public class hitScript : MonoBehaviour
     {
         // Staying in any collider other than PitchTrigger also clears the flag, so it holds only
         // while the ball overlaps the pitch.
-        ref_HitBallBoolean = other.gameObject.name=="PitchTrigger" ? true : false;
+        ref_HitBallBoolean = other.gameObject.name=="PitchTrigger";
         Debug.Log("ref_ballBoolean: " + ref_HitBallBoolean);
     }
     void OnTriggerExit(Collider other)
